@@ -45,6 +45,7 @@ namespace UnityEngine
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public Renderer renderer => GetComponent<Renderer>();
 		public Animation animation => GetComponent<Animation>();
+		public Camera camera => GetComponent<Camera>();
 
 		public void SetActive(bool value) { activeSelf = value; }
 
@@ -97,7 +98,7 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.GetComponent<AudioSource>();
-		public Camera camera => gameObject.GetComponent<Camera>();
+		public Camera camera => gameObject.camera;
 
 		internal Component Clone() => (Component)MemberwiseClone();
 	}
