@@ -345,6 +345,7 @@ public class pRetard : MonoBehaviour {
 						hitWind = variables.bCalcWind;
 						hitEnvLight = variables.envLight;
 						calcInspectHitDebug = 1;
+						inspect.animalTypeKilled = animal.activeAnimal;
 						variables.getDebugVal = 1;
 						if(HuntChallenge.HuntActiveFlag>0)
 						{
@@ -380,6 +381,7 @@ public class pRetard : MonoBehaviour {
 						hitWind = variables.bCalcWind;
 						hitEnvLight = variables.envLight;
 						calcInspectHitDebug = 1;
+						inspect.animalTypeKilled = animal.activeAnimal;
 						variables.getDebugVal = 1;
 						if(HuntChallenge.HuntActiveFlag>0)
 						{

@@ -82,15 +82,15 @@ public class randomAnim : MonoBehaviour {
 			{
 				timerWindTarget = Random.Range(1,4);
 				// Wind wanders up to ±2 around fixedWind. The comparison is done in display units
-				// (bGuiWind × unitMsMph), with a 0.05 dead band so it does not jitter.
+				// (bGuiWind), with a 0.05 dead band so it does not jitter.
 				randomWindValue = fixedWind + Random.Range(-2f,2f);
 				timerWind = 0;
 			}
-			if(Mathf.Abs(ShootingHud.bGuiWind*ShootingHud.unitMsMph - randomWindValue)>=0.05f)
+			if(Mathf.Abs(ShootingHud.bGuiWind - randomWindValue)>=0.05f)
 			{
-				if(ShootingHud.bGuiWind*ShootingHud.unitMsMph>randomWindValue)
+				if(ShootingHud.bGuiWind>randomWindValue)
 					ShootingHud.bGuiWind = ShootingHud.bGuiWind - (Time.deltaTime/10);
-				if(ShootingHud.bGuiWind*ShootingHud.unitMsMph<randomWindValue)
+				if(ShootingHud.bGuiWind<randomWindValue)
 					ShootingHud.bGuiWind = ShootingHud.bGuiWind + (Time.deltaTime/10);
 			}
 		}

@@ -352,8 +352,8 @@ public class retard : MonoBehaviour
 			// Divides by 3.28083 feet per metre. For example, 1135 ft/sec over a 0.02 s frame
 			// moves the bullet about 6.92 forward.
 			bulletTransFwd += myVelocity * Time.deltaTime / 3.28083f;
-			// Drop is gravity * t squared. At t = 0.5 s this gives -9.80665 * 0.25 ≈ -2.45.
-			bulletTransDown = gravity * Mathf.Pow(bulletTimer, 2);
+			// Drop is half of gravity * t squared. At t = 0.5 s this gives 0.5 * -9.80665 * 0.25 ≈ -1.23.
+			bulletTransDown = 0.5f * gravity * Mathf.Pow(bulletTimer, 2);
 			// since the bullet object is a parent, the local position should be x - windage, y - drop, and z - forward movement.
 			bulletObj.transform.localPosition = new Vector3(windDrift, bulletTransDown, bulletTransFwd);
 			// effect from functions below is greatly enhanced by setting Time.timeScale to 0.2f instead of the usual 1.
@@ -362,10 +362,10 @@ public class retard : MonoBehaviour
 				print (string.Empty + myVelocity + "ft/sec");
 				print (string.Empty + windDrift + "meter");
 			}
-			// The flight ends once the bullet is more than 350 forward in local space. timeScale
-			// is left at 0.2.
+			// The flight ends once the bullet is more than 350 forward in local space, and
+			// timeScale goes back to 1.
 			if (bulletObj.transform.localPosition.z > 350) {
-				Time.timeScale = 0.2f;
+				Time.timeScale = 1f;
 				shootFlag = 0;
 			}
 		}
