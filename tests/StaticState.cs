@@ -16,7 +16,9 @@ public abstract class StaticState
 		.Where(field => !field.IsLiteral && !field.IsInitOnly && !field.DeclaringType.ContainsGenericParameters)
 		.ToDictionary(field => field, field => field.GetValue(null));
 
-	protected StaticState()
+	protected StaticState() => Restore();
+
+	protected static void Restore()
 	{
 		foreach (KeyValuePair<FieldInfo, object> pair in initial)
 			pair.Key.SetValue(null, pair.Value is ICollection && !(pair.Value is Array) ? Activator.CreateInstance(pair.Value.GetType()) : pair.Value);
