@@ -292,7 +292,7 @@ public class JobTests : StaticState
 		Assert.Equal((3, 1, 1), (logics.mainState, HuntChallenge.HuntActiveFlag, writeScore.totalEntries));
 		Assert.InRange(animal.activeAnimal, 2, 7);
 		Assert.InRange(ShootingHud.bGuiDist, 150 / 0.9144f, 450 / 0.9144f);
-		Assert.Equal(animal.animalTypeScore, animal.activeAnimal * 10);
+		Assert.Equal(animal.activeAnimal * 10, animal.animalTypeScore);
 		// A steady target, so that the shot kills.
 		ShootingHud.bGuiDist = 200;
 		ShootingHud.bGuiDir = randomAnim.randomDirValue = 120;

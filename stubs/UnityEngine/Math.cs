@@ -17,7 +17,14 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public float this[int index] => index == 0 ? x : index == 1 ? y : z;
-		public Vector3 normalized => Distance(this, new Vector3()) > 1e-5f ? this * (1 / Distance(this, new Vector3())) : new Vector3();
+		public Vector3 normalized
+		{
+			get
+			{
+				float length = Distance(this, new Vector3());
+				return length > 1e-5f ? this * (1 / length) : new Vector3();
+			}
+		}
 
 		public static float Distance(Vector3 a, Vector3 b) => (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
