@@ -70,9 +70,8 @@ public class Scene
 		environmentObject = Make("Environment", null);
 		GameObject landscapeFar = Make("LandscapeFar", environmentObject);
 		GameObject landscapeZoom = Make("LandscapeZoom", environmentObject);
-		GameObject landscapeBush = Make("LandscapeBush", environmentObject);
 		vAngleGrid = Make("VAngleGrid", environmentObject);
-		foreach (GameObject shown in new[] { landscapeFar, landscapeZoom, landscapeBush, vAngleGrid }) shown.AddComponent<Renderer>();
+		foreach (GameObject shown in new[] { landscapeFar, landscapeZoom, vAngleGrid }) shown.AddComponent<Renderer>();
 		vAngleGrid.renderer.enabled = false;
 		for (int i = 0; i < 3; i++)
 		{
@@ -130,10 +129,8 @@ public class Scene
 		gameVariables.animalDirection = animalDirection.transform;
 		logics gameLogics = game.AddComponent<logics>();
 		gameLogics.gunObject = gun;
-		gameLogics.reticleParent = reticleParent;
 		gameLogics.landscapeFar = landscapeFar;
 		gameLogics.landscapeZoom = landscapeZoom;
-		gameLogics.landscapeBush = landscapeBush;
 		gameLogics.vAngleGrid = vAngleGrid;
 		gameLogics.shotClip = new AudioClip { name = "shot" };
 		gameLogics.reloadClip = new AudioClip { name = "reload" };

@@ -24,7 +24,7 @@ namespace UnityEngine
 			buttonsSeen.Clear();
 		}
 
-		public static string Fold(string text) => string.Join(" ", (text ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+		static string Fold(string text) => string.Join(" ", (text ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 
 		internal static bool Press(string text)
 		{
@@ -42,7 +42,8 @@ namespace UnityEngine
 
 		public static void Box(Rect position, string text, GUIStyle style)
 		{
-			if (Fold(text) != "") drawn.Add(Fold(text));
+			string label = Fold(text);
+			if (label != "") drawn.Add(label);
 		}
 
 		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue)
