@@ -215,7 +215,7 @@ public class ShootingHud : MonoBehaviour {
 	[System.NonSerialized]
 	public static string unitCmInchSuff = " cm";	//Drop/drift inches/cm suffix metric/imperial
 	[System.NonSerialized]
-	public static string unitMmInchSuff = " cm";	//Scope height inches/cm suffix metric/imperial
+	public static string unitMmInchSuff = " mm";	//Scope height inches/mm suffix metric/imperial
 	//Unit multipliers
 	[System.NonSerialized]
 	public static float unitMtrYrd = 0.9144f;		//Metric/imperial distance multiplier
@@ -436,7 +436,7 @@ public class ShootingHud : MonoBehaviour {
 			// Each inspect value is scaled by the active unit factor and rounded. Drop and drift
 			// are multiplied by 10 before rounding and divided by 10 after, which keeps one
 			// decimal. Flight time keeps three decimals.
-			GUI.Box(new Rect(consolWidth*1.5f, 0, consolWidth*1.5f, consolHeight+buttonHeigth), "\n " + Mathf.Round(pRetard.hitDist * unitMtrYrd) + unitDistSuff + "\n " + Mathf.Round(pRetard.hitWind * unitMsMph) + unitMoveWindSuff + "\n " + (Mathf.Round(animal.WalkSpeed * 10/unitMoveMsMph)/10) + unitMoveWindSuff + "\n\n " + Mathf.Round(pRetard.inspectVelocity/unitMsFtS) + unitVelocitySuff + "\n " + (Mathf.Round(pRetard.inspectFlightTime*1000)/1000) + " ms\n\n " + Mathf.Round(pRetard.inspectEnergy/unitJouleLbFt) + unitEnergySuff + "\n " + Mathf.Round(pRetard.inspectEnergyLoss) + "%\n\n " + (Mathf.Round(pRetard.inspectDrop*10*unitCmInch)/10) + unitCmInchSuff + "\n " + (Mathf.Round(pRetard.inspectDrift*10*unitCmInch)/10) + unitCmInchSuff + "\n " + (Mathf.Round(pRetard.inspectWalkDrift*10*unitCmInch)/10) + unitCmInchSuff + "\n", myStyleConsol);
+			GUI.Box(new Rect(consolWidth*1.5f, 0, consolWidth*1.5f, consolHeight+buttonHeigth), "\n " + Mathf.Round(pRetard.hitDist * unitMtrYrd) + unitDistSuff + "\n " + Mathf.Round(pRetard.hitWind * unitMsMph) + unitMoveWindSuff + "\n " + (Mathf.Round(animal.WalkSpeed * 10*(unitMsMph/0.447f))/10) + unitMoveWindSuff + "\n\n " + Mathf.Round(pRetard.inspectVelocity/unitMsFtS) + unitVelocitySuff + "\n " + (Mathf.Round(pRetard.inspectFlightTime*1000)/1000) + " s\n\n " + Mathf.Round(pRetard.inspectEnergy/unitJouleLbFt) + unitEnergySuff + "\n " + Mathf.Round(pRetard.inspectEnergyLoss) + "%\n\n " + (Mathf.Round(pRetard.inspectDrop*10*unitCmInch)/10) + unitCmInchSuff + "\n " + (Mathf.Round(pRetard.inspectDrift*10*unitCmInch)/10) + unitCmInchSuff + "\n " + (Mathf.Round(pRetard.inspectWalkDrift*10*unitCmInch)/10) + unitCmInchSuff + "\n", myStyleConsol);
 		}
 		
 		//View Vitals button and switch

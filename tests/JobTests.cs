@@ -85,7 +85,7 @@ public class JobTests : StaticState
 	{
 		Start();
 		Run("click Scope", "click up*2", "click down", "click left", "click right*2", "click + 1", "click - 2");
-		Assert.Contains("[up]\n[left]\nX=1 Y=1\n[right]\n[down]\nZero range\n110 m\n[-]\n[+]\nScope height\n44 cm", screen);
+		Assert.Contains("[up]\n[left]\nX=1 Y=1\n[right]\n[down]\nZero range\n110 m\n[-]\n[+]\nScope height\n44 mm", screen);
 		Assert.Equal(0.0055555557f, pRetard.yClickSum);
 		Run("click Scope");
 		Assert.Contains("200 m 0 m/s 0 m/s 120 dg 110 m 1 , 1", screen);
@@ -213,10 +213,11 @@ public class JobTests : StaticState
 	public void Inspect_shows_the_shot_with_the_animal_that_was_shot()
 	{
 		Start();
+		Run("click Target", "click + 3", "click Target");
 		Mount();
 		Fire();
 		Run("wait 3", "click INSPECT");
-		Assert.Contains("[Back]\nDist: Wind: Move: Velocity: FlyTime: Energy: Energy loss: Drop: Wind drift: Walk drift:\n200 m 0 m/s 0 m/s ", screen);
+		Assert.Contains("[Back]\nDist: Wind: Move: Velocity: FlyTime: Energy: Energy loss: Drop: Wind drift: Walk drift:\n200 m 0 m/s 0.2 m/s 618 m/s 0.26 s ", screen);
 		Assert.Contains("view: inspect camera", screen);
 		Assert.Equal(3, animal.activeAnimal);
 		Run("drag 300 400 400 400");
