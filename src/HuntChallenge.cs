@@ -157,7 +157,8 @@ public class HuntChallenge : MonoBehaviour
 		ShootingHud.switchToHuntFlag = 0;
 		} // switchToHuntFlag ends...
 		//-- hunt / challenge timer ~~~
-		if(HuntActiveFlag == 1) { gTimer = timeOutLimit - Time.deltaTime; }
+		// The time left when the shot is taken is kept for the time part of the score.
+		if(HuntActiveFlag == 1 && hasShotFlag == 0) { gTimer = timeOutLimit - timeOutChallenge; }
 		
 		// The timer counts up from 0.1. At 30 s the text shows "wait 60s", and past timeOutLimit
 		// the hunt ends.

@@ -180,9 +180,8 @@ public class navigation : MonoBehaviour
 			if(ShootingHud.menuFlag==1)
 			if(!(Input.mousePosition.x>=ShootingHud.screenW/2))
 				ShootingHud.scrollPosAnimal=new Vector2(ShootingHud.scrollPosAnimal.x,scrollPosOldAnimal.y+(Input.mousePosition.y-currentMousePosition.y));
-			// In this menu the left half scrolls the animal list and the right half scrolls the
-			// landscape list.
-			if(ShootingHud.menuFlag==1)
+			// The right half scrolls the landscape list in its own menu.
+			if(ShootingHud.menuFlag==5)
 			if(!(Input.mousePosition.x<=ShootingHud.screenW/2))
 				ShootingHud.scrollPosLandscape=new Vector2(ShootingHud.scrollPosLandscape.x,scrollPosOldLandscape.y+(Input.mousePosition.y-currentMousePosition.y));
 			if(ShootingHud.menuFlag==4)

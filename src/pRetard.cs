@@ -279,6 +279,11 @@ public class pRetard : MonoBehaviour {
 						animal.isAlive = 1;
 						pShootFlag = 2;
 					}
+					else
+					{
+						// Light foliage lets the bullet go on, so the linecast below looks past the tree layer.
+						ValidLayerMask &= ~layerMaskTree;
+					}
 				}
 			}
 			// The second linecast is still checked even after a tree hit set pShootFlag to 2 this

@@ -321,7 +321,7 @@ public class retard : MonoBehaviour
 		// init of chamber reload
 		if (bulletToChamberFlag == 1) {
 			// A reload copies the current muzzle velocity and coefficient, snaps the bullet back
-			// to the chamber, and restarts the flight clock.
+			// to the chamber, and restarts the flight clock and the forward travel.
 			myVelocity = variables.startVel;
 			myBCoef = variables.bCoef;
 			chamberPos.transform.rotation = chamber.transform.rotation;
@@ -329,6 +329,7 @@ public class retard : MonoBehaviour
 			bulletObj.transform.rotation = chamberPos.transform.rotation;
 			bulletObj.transform.position = chamberPos.transform.position;
 			bulletTimer = 0;
+			bulletTransFwd = 0;
 			bulletToChamberFlag = 0;
 		}
 		// firing flag
@@ -348,7 +349,7 @@ public class retard : MonoBehaviour
 			// subtracted from the velocity.
 			retardedVelocity = (float)(ComputeDragRetardation(1, myBCoef, myVelocity) * Time.deltaTime);
 			myVelocity -= retardedVelocity;
-			windDrift = variables.wind * (bulletTimer - rayPos1.z / (variables.startVel * 0.328083f));
+			windDrift = variables.wind * (bulletTimer - rayPos1.z / (variables.startVel * 0.3048f));
 			// Divides by 3.28083 feet per metre. For example, 1135 ft/sec over a 0.02 s frame
 			// moves the bullet about 6.92 forward.
 			bulletTransFwd += myVelocity * Time.deltaTime / 3.28083f;

@@ -196,6 +196,11 @@ public class JobTests : StaticState
 		scene.bushes[0].transform.position = new Vector3(0, 0, 150);
 		Fire();
 		Assert.Contains("Heart shot, a clean kill.", screen);
+		// Leaves just in front of the animal, met in the same frame.
+		Run("wait 8");
+		scene.bushes[0].transform.position = new Vector3(0, 0, 198.5f);
+		Fire();
+		Assert.Contains("Heart shot, a clean kill.", screen);
 	}
 
 	[Fact]
@@ -246,8 +251,8 @@ public class JobTests : StaticState
 		Start();
 		Run("drag 640 400 1280 800");
 		Assert.Contains("aim 1.5 up 1 right", screen);
-		Run("click Target", "drag 300 400 300 500", "click Target");
-		Assert.Equal(100, ShootingHud.scrollPosAnimal.y);
+		Run("click Target", "drag 300 400 300 500", "drag 900 400 900 500", "click Target");
+		Assert.Equal((100f, 0f), (ShootingHud.scrollPosAnimal.y, ShootingHud.scrollPosLandscape.y));
 		Mount();
 		Quaternion aim = scene.fpsCamera.transform.localRotation;
 		Run("wait 0.5");
@@ -298,11 +303,15 @@ public class JobTests : StaticState
 		ShootingHud.bGuiDist = 200;
 		ShootingHud.bGuiDir = randomAnim.randomDirValue = 120;
 		ShootingHud.bGuiWind = randomAnim.fixedWind = 0;
+		Run("wait 10");
 		Mount();
 		Fire();
 		Assert.Contains("Heart shot, a clean kill.", screen);
 		Assert.Equal((1, 1, 1), (writeScore.shotFired, writeScore.totalKill, HuntChallenge.hasShotFlag));
-		Run("wait 7");
+		// The time left at the shot, kept until the score.
+		Run("wait 6.5");
+		Assert.InRange(HuntChallenge.gTimer, 78, 79);
+		Run("wait 0.5");
 		Assert.Contains("Hunt challenge ended.", screen);
 		Assert.Equal((0, 0, 3), (logics.mainState, HuntChallenge.HuntActiveFlag, animal.activeAnimal));
 		Assert.Contains("199 m 0 m/s 0 m/s 120 dg", screen);
@@ -383,13 +392,21 @@ public class JobTests : StaticState
 		Start();
 		retard.bulletToChamberFlag = 1;
 		retard.shootFlag = 1;
+		variables.wind = 2;
 		retard bullet = scene.game.GetComponent<retard>();
 		while (retard.bulletTimer < 0.5f) scene.Frame();
 		Assert.Equal(-9.80665f / 2 * retard.bulletTimer * retard.bulletTimer, bullet.bulletTransDown, 3);
+		// The drift is the wind times the lag behind a flight in vacuum, at the muzzle velocity in m/s.
+		Assert.Equal(2 * (retard.bulletTimer - bullet.rayPos1.z / (1135 * 0.3048f)), bullet.windDrift, 3);
 		Assert.Equal(0.2f, Time.timeScale);
 		while (retard.shootFlag == 1) scene.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("ft/sec", Run("wait 0"));
+		// A reload flies the next bullet from the chamber again.
+		retard.bulletToChamberFlag = 1;
+		retard.shootFlag = 1;
+		scene.Frame();
+		Assert.Equal(1, retard.shootFlag);
 	}
 
 	[Fact]
