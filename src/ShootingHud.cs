@@ -312,13 +312,13 @@ public class ShootingHud : MonoBehaviour {
 		// The wind is a whole number from -3 to 3.
 		bGuiWind = Random.Range(-3, 4); //Randomize wind.
 		// randomWalk runs from 1 to 6, so values above 3 give a half chance of a new walk speed.
-		// That speed runs from 0 to 1.5 in steps of 0.1, and it is applied only when the walk is
-		// animated.
+		// That speed runs from 0 to 1.5 in steps of 0.1; it, and the stop on a lower roll, are
+		// applied only when the walk is animated.
 		int randomWalk = Random.Range(1,7);
 			if(randomWalk > 3){
 			if(animal.IsAnimateWalk == true){animal.WalkSpeed = 0.1f*Random.Range(0,16);
 			}}
-		else {animal.WalkSpeed = 0; //Set animal walkspeed (do not clear if fixed walk).
+		else if(animal.IsAnimateWalk == true){animal.WalkSpeed = 0; //Set animal walkspeed (do not clear if fixed walk).
 		}
 		envBushCircle.randomizeTrees = 1; // Randomize trees in landscape.
 		calcVars = 1; // Set calcVars flag to true.
@@ -452,8 +452,9 @@ public class ShootingHud : MonoBehaviour {
 				else {viewVitals = 3;}
 			}}			
 		if(viewVitals > 0){
-		// The countdown runs only outside inspect, so the inspect toggle value stays fixed.
-		if(logics.mainState != 2){viewVitals -= Time.deltaTime;} // Countdown for showing vitals info panel			
+		// The countdown runs only outside inspect, so the inspect toggle value stays fixed, and once
+		// a frame, on its repaint.
+		if(logics.mainState != 2 && Event.current.type == EventType.Repaint){viewVitals -= Time.deltaTime;} // Countdown for showing vitals info panel			
 		}
 		
 		//Variables menu
@@ -747,8 +748,9 @@ public class ShootingHud : MonoBehaviour {
 		if(logics.mainState == 3 || logics.mainState == 0){
 		if(menuFlag == 0 && logics.actionState == 5){
 			GUI.skin = customSkin;
-			// The zoom slider runs from 0 to 2.5 with a thumb size of 0.625. It is shown only when
-			// idle with no menu open, in the normal or zoom state.
+			// The zoom slider has no thumb size and runs from 2.5 at the top to 0.625 at the bottom,
+			// the field of view from 4 X to 16 X zoom. It is shown only when idle with no menu open,
+			// in the normal or zoom state.
 			navigation.zoomRate = GUI.VerticalScrollbar (new Rect((screenW-buttonWidth/1.5f), buttonHeigth*1.5f, buttonWidth, screenH-(buttonHeigth*3)), navigation.zoomRate, 0.0f, 2.5f, 0.625f);
 			if(FocalTypeFlag == 1){milValueTxt = "\n\n";}
 			// In the second focal plane, the mil value is (1/milDotScale)×5 rounded and then

@@ -27,7 +27,7 @@ public class navigation : MonoBehaviour
 	private float camRotLimitUp = 1.5f;
 	private float maxScopeFOV = 50;
 	private float recoilTimer;
-	private float sinusFader;
+	private float sinusFader = 1;
 	private float recoilMagnitude;
 	private float initPinchDist;
 	private Vector2 initPinchPos1;

@@ -441,8 +441,8 @@ public class pRetard : MonoBehaviour {
 				}
 			}
 			// The shot is scored as a miss once the bullet has gone 15 metres past the target
-			// distance. Travel is in yards, so it is converted to metres.
-			if(pBulletTravel*0.9144f>variables.bCalcDist+15)
+			// distance. Travel and distance are in yards, so both are converted to metres.
+			if(pBulletTravel*0.9144f>variables.bCalcDist*0.9144f+15)
 			{
 				if(HuntChallenge.HuntActiveFlag>0)
 				{

@@ -55,6 +55,15 @@ namespace UnityEngine
 		}
 	}
 
+	// The host runs one GUI pass a frame, and it is the repaint.
+	public enum EventType { Repaint }
+
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	// Layout only places controls on the screen, so it does nothing here.
 	public static class GUILayout
 	{
