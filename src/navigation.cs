@@ -40,7 +40,7 @@ public class navigation : MonoBehaviour
 	{
 		// Mobile players use the touch path. Every other platform uses the mouse path, which skips
 		// all input while the cursor is below the button row.
-		if(UnityEngine.Application.platform == RuntimePlatform.Android || UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer)
+		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			if(ShootingHud.menuFlag>0){
 			// Only a single touch above the button row and on the left half scrolls this list.
@@ -50,7 +50,7 @@ public class navigation : MonoBehaviour
 			{
 				// The anchor and the list's starting scroll are captured only when the touch
 				// begins. The move below sets the position absolutely from those values.
-				if(Input.GetTouch(0).phase==0)
+				if(Input.GetTouch(0).phase==TouchPhase.Began)
 				{
 					currentMousePosition=Input.GetTouch(0).position;
 					scrollPosOld=ShootingHud.scrollPosition;
@@ -63,7 +63,7 @@ public class navigation : MonoBehaviour
 			if(!(Input.GetTouch(0).position.y<ShootingHud.buttonHeigth))
 			if(!(Input.GetTouch(0).position.x>ShootingHud.screenW/2))
 			{
-				if(Input.GetTouch(0).phase==0)
+				if(Input.GetTouch(0).phase==TouchPhase.Began)
 				{
 					currentMousePosition=Input.GetTouch(0).position;
 					scrollPosOldAnimal=ShootingHud.scrollPosAnimal;
@@ -77,7 +77,7 @@ public class navigation : MonoBehaviour
 			if(!(Input.GetTouch(0).position.x<ShootingHud.screenW/3))
 			if(!(Input.GetTouch(0).position.x>ShootingHud.screenW/3*2))
 			{
-				if(Input.GetTouch(0).phase==0)
+				if(Input.GetTouch(0).phase==TouchPhase.Began)
 				{
 					currentMousePosition=Input.GetTouch(0).position;
 					scrollPosOldLandscape=ShootingHud.scrollPosLandscape;
@@ -90,7 +90,7 @@ public class navigation : MonoBehaviour
 			if(!(Input.GetTouch(0).position.y<ShootingHud.buttonHeigth))
 			if(!(Input.GetTouch(0).position.x>ShootingHud.screenW/2))
 			{
-				if(Input.GetTouch(0).phase==0)
+				if(Input.GetTouch(0).phase==TouchPhase.Began)
 				{
 					currentMousePosition=Input.GetTouch(0).position;
 					scrollPosOldReticle=ShootingHud.scrollPosReticle;
@@ -107,7 +107,7 @@ public class navigation : MonoBehaviour
 			if(Input.touchCount == 1)
 			if(!(Input.GetTouch(0).position.y<ShootingHud.buttonHeigth))
 			{
-				if(Input.GetTouch(0).phase==0)currentMousePosition=Input.GetTouch(0).position;
+				if(Input.GetTouch(0).phase==TouchPhase.Began)currentMousePosition=Input.GetTouch(0).position;
 				
 				// The decision uses where the drag started, so a drag that begins in the
 				// right-hand button column never turns the camera, even if it slides left.
@@ -116,14 +116,14 @@ public class navigation : MonoBehaviour
 					
 				if(Input.GetTouch(0).position.y!=currentMousePosition.y)FpsCamera.transform.localRotation = Quaternion.Euler(FpsCamera.transform.localRotation.eulerAngles.x 
 					 -(Input.GetTouch(0).position.y-currentMousePosition.y)
-					 *Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.camera.fieldOfView)
+					 *Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.fieldOfView)
 					 ,FpsCamera.transform.localRotation.eulerAngles.y 
 					,FpsCamera.transform.localRotation.eulerAngles.z);
 				
 				if(Input.GetTouch(0).position.x!=currentMousePosition.x)FpsCamera.transform.localRotation = Quaternion.Euler(FpsCamera.transform.localRotation.eulerAngles.x 
 					,FpsCamera.transform.localRotation.eulerAngles.y
 					+(Input.GetTouch(0).position.x-currentMousePosition.x)
-					 *Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.camera.fieldOfView)
+					 *Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.fieldOfView)
 					,FpsCamera.transform.localRotation.eulerAngles.z);
 				
 				}
@@ -133,7 +133,7 @@ public class navigation : MonoBehaviour
 			if(logics.mainState==2 && Input.touchCount == 1)
 			if(!(Input.GetTouch(0).position.y<ShootingHud.buttonHeigth))
 				{
-				if(Input.GetTouch(0).phase==0)currentMousePosition=Input.GetTouch(0).position;
+				if(Input.GetTouch(0).phase==TouchPhase.Began)currentMousePosition=Input.GetTouch(0).position;
 				
 					// Trophy rotation has no fov scaling and uses a factor of 200, so it turns
 					// much faster than the camera for the same drag.
@@ -198,7 +198,7 @@ public class navigation : MonoBehaviour
 					if(Input.mousePosition.y!=currentMousePosition.y)
 					FpsCamera.transform.localRotation = Quaternion.Euler(FpsCamera.transform.localRotation.eulerAngles.x 
 					-(Input.mousePosition.y-currentMousePosition.y)
-					*Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.camera.fieldOfView)
+					*Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.fieldOfView)
 					,FpsCamera.transform.localRotation.eulerAngles.y 
 					,FpsCamera.transform.localRotation.eulerAngles.z);
 					
@@ -206,7 +206,7 @@ public class navigation : MonoBehaviour
 					FpsCamera.transform.localRotation = Quaternion.Euler(FpsCamera.transform.localRotation.eulerAngles.x 
 					,FpsCamera.transform.localRotation.eulerAngles.y
 					+(Input.mousePosition.x-currentMousePosition.x)
-					*Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.camera.fieldOfView)
+					*Time.deltaTime/ShootingHud.screenW*10/(30/FpsCamera.fieldOfView)
 					,FpsCamera.transform.localRotation.eulerAngles.z);
 				
 			}

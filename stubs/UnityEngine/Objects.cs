@@ -98,7 +98,6 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.GetComponent<AudioSource>();
-		public Camera camera => gameObject.camera;
 
 		internal Component Clone() => (Component)MemberwiseClone();
 	}
