@@ -163,23 +163,20 @@ public class pRetard : MonoBehaviour {
 			else debugText.textContent = debugText.textContent + "";
 			// Uses the bore angle plus the player's vertical clicks. It is negative because
 			// positive Euler x tilts the muzzle down.
-			var tempReticleDn = -retardationAngle-yClickSum;
 			var tReticleDn = chamber.transform.localRotation;
 			var tReticleDnEuler = tReticleDn.eulerAngles;
-			tReticleDnEuler.x = tempReticleDn;
+			tReticleDnEuler.x = -retardationAngle-yClickSum;
 			tReticleDn.eulerAngles = tReticleDnEuler;
 			chamber.transform.localRotation = tReticleDn;
-			var tempWindage = xClickSum;
 			var tReticleWind = chamber.transform.localRotation;
 			var tReticleWindEuler = tReticleWind.eulerAngles;
-			tReticleWindEuler.y = tempWindage;
+			tReticleWindEuler.y = xClickSum;
 			tReticleWind.eulerAngles = tReticleWindEuler;
 			chamber.transform.localRotation = tReticleWind;
 			// The scope height in inches, divided by 1000 and times 25.4, gives the chamber's
 			// local y; it is negative so the bore sits below the sight.
-			float tempScope = -variables.bCalcScopeH/1000*25.4f;
 			var tChamberScopeHeight = chamber.transform.localPosition;
-			tChamberScopeHeight.y = tempScope;
+			tChamberScopeHeight.y = -variables.bCalcScopeH/1000*25.4f;
 			chamber.transform.localPosition = tChamberScopeHeight;
 			chamberPos.transform.position = chamber.transform.position;
 			chamberPos.transform.rotation = chamber.transform.rotation;
@@ -187,9 +184,8 @@ public class pRetard : MonoBehaviour {
 			bulletObj.transform.rotation = chamberPos.transform.rotation;
 			bulletObj.renderer.enabled = false;
 			// Target distance in yards to metres, placing the line-of-sight marker at the target.
-			float tempLOS = variables.bCalcDist*0.9144f;
 			var tLOs = lineOfSight.transform.localPosition;
-			tLOs.z = tempLOS;
+			tLOs.z = variables.bCalcDist*0.9144f;
 			lineOfSight.transform.localPosition = tLOs;
 			lineOfSightPos.transform.position = lineOfSight.transform.position;
 			didHitTree=0;

@@ -8,7 +8,7 @@ public class reticlePrefab : MonoBehaviour
 	public virtual void Start ()
 	{
 		// The reticle starts hidden unless logics.actionState is 5.
-		if (!(logics.actionState == 5)) {
+		if (logics.actionState != 5) {
 			renderer.enabled = false;
 		}
 	}

@@ -137,7 +137,7 @@ public class variables : MonoBehaviour
 		}
 		if (unitSwitch == 2) {
 			bCalcTemp = ShootingHud.bGuiTemp;
-			bCalcScopeH = (1 * ShootingHud.bGuiScopeH);
+			bCalcScopeH = ShootingHud.bGuiScopeH;
 		}
 		// This is a one-shot block: it runs when the HUD sets calcVars and clears it at the end.
 		if (ShootingHud.calcVars == 1) {
@@ -159,15 +159,15 @@ public class variables : MonoBehaviour
 			playClickFlag = 1;
 			pRetard.pWind = bCalcWind;
 			// sin(angle + 90°) equals cos(angle). A 30° slope gives 0.866.
-			pRetard.pVertAngleMult = Mathf.Sin ((bCalcVertAngle + 90) / 57.29578f);
+			pRetard.pVertAngleMult = Mathf.Sin ((bCalcVertAngle + 90) / Mathf.Rad2Deg);
 			pRetard.bCoef = bCalcCoef;
 			pRetard.pTemp = bCalcTemp;
 			pRetard.pWeight = bCalcWeight;
 			pRetard.pMBar = bCalcPress;
 			// X and Y are crossed: xClickSum takes the Y slider and yClickSum the X slider. For
 			// example, 12 clicks at 1/240 gives 0.05.
-			pRetard.xClickSum = 1.0f * ShootingHud.bGuiScopeY * bReticleIncr;
-			pRetard.yClickSum = 1.0f * ShootingHud.bGuiScopeX * bReticleIncr;
+			pRetard.xClickSum = ShootingHud.bGuiScopeY * bReticleIncr;
+			pRetard.yClickSum = ShootingHud.bGuiScopeX * bReticleIncr;
 			// Bullet types other than 1 or 2 keep the previous retCoefRate.
 			if (ShootingHud.BulletTypeIndex == 1) {
 				pRetard.retCoefRate = 0.41f;
@@ -259,9 +259,8 @@ public class variables : MonoBehaviour
 		// Direction and movement
 		environment.envRotation = (animal.WalkSpeed * 360) / (2 * Mathf.PI * bCalcDist) * Time.deltaTime * Mathf.Sin (bCalcDir * Mathf.PI / 180f);
 		// Yards to metres: 150 yards becomes 137.16.
-		float bCalcDist2 = bCalcDist * 0.9144f;
 		Vector3 parentPos = animalParent.localPosition;
-		parentPos.z = bCalcDist2;
+		parentPos.z = bCalcDist * 0.9144f;
 		animalParent.localPosition = parentPos;
 		Vector3 vertAngles = animalVertAng.localEulerAngles;
 		vertAngles.x = bCalcVertAngle;

@@ -21,9 +21,9 @@ public class vitalTransform : MonoBehaviour
 		// without inheriting its parent or scale.
 		pos = vital.transform.position;
 		rot = vital.transform.rotation.eulerAngles;
-		transform.position = new Vector3(pos.x, pos.y, pos.z);
+		transform.position = pos;
 		Quaternion currentRotation = transform.rotation;
-		currentRotation.eulerAngles = new Vector3(rot.x, rot.y, rot.z);
+		currentRotation.eulerAngles = rot;
 		transform.rotation = currentRotation;
 	}
 }

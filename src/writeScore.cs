@@ -59,7 +59,7 @@ public class writeScore : MonoBehaviour
 			// Shots are rebuilt from kills plus misses, so both counters must be updated before
 			// calculateScore is raised.
 			shotFired = totalMiss + totalKill;
-			lastShotScore = (1.0f * HuntChallenge.potensialScore) * hitScore;
+			lastShotScore = HuntChallenge.potensialScore * hitScore;
 			// For example, 3 kills out of 4 shots gives 0.75. With no shots, 0/0 gives NaN, and
 			// that value is then saved.
 			shotRating = ((totalKill * 1.0f) / shotFired);

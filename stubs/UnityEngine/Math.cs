@@ -88,7 +88,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Rad2Deg = 180 / PI;
+		public const float Rad2Deg = 57.29578f;
 
 		public static float Round(float f) => (float)Math.Round(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f);
