@@ -57,7 +57,6 @@ public class HuntChallenge : MonoBehaviour
 				gHitType = 0;
 				logics.mainState = 3;
 				debugText.debugState = 9;
-				float startupTimeAndPutt = 0.1f;
 				
 				//-- logging relational data ~~~
 				animalWas = animal.activeAnimal;
@@ -73,7 +72,7 @@ public class HuntChallenge : MonoBehaviour
 				unsteadyWas = variables.activeUnsteadyType;
 				// A value above zero is what starts the countdown below; while it is 0 the timer
 				// branch never runs.
-				timeOutChallenge = startupTimeAndPutt;
+				timeOutChallenge = 0.1f;
 				timeHour = DateTime.Now.Hour;
 				
 				// The counter persists across sessions and is raised before seeding, so two
@@ -142,7 +141,7 @@ public class HuntChallenge : MonoBehaviour
 									else if(ShootingHud.bGuiDist >= 350 && ShootingHud.bGuiDist <= 450) { randDistObfusc = "350-450"; }
 									
 				//-- create potensialScore ~~~
-				potensialScore = (int)(((ShootingHud.bGuiDist) + (animal.animalTypeScore) + 200 - ((200) * variables.envLight) + Mathf.Abs(((ShootingHud.bGuiWind) * 50)))*3);
+				potensialScore = (int)((ShootingHud.bGuiDist + animal.animalTypeScore + 200 - 200 * variables.envLight + Mathf.Abs(ShootingHud.bGuiWind * 50))*3);
 				// Farther, darker and windier hunts score higher. For example, distance 200,
 				// animalTypeScore 50, light 1 and wind 2 give (200+50+200-200+100)*3 = 1050.
 				HuntActiveFlag = 1;
@@ -165,7 +164,7 @@ public class HuntChallenge : MonoBehaviour
 		if(timeOutChallenge > 0) {
 			timeOutChallenge += Time.deltaTime;
 		
-			ShootingHud.huntText = ("Skip or\n wait " + Mathf.RoundToInt(timeOutLimit - timeOutChallenge) + "s");
+			ShootingHud.huntText = "Skip or\n wait " + Mathf.RoundToInt(timeOutLimit - timeOutChallenge) + "s";
 			if(timeOutChallenge > timeOutLimit) {
 				ShootingHud.huntModeFlag = 0;
 				HuntActiveFlag = 2;
@@ -174,11 +173,11 @@ public class HuntChallenge : MonoBehaviour
 		//-- hunt / challenge end ~~~
 		if(HuntActiveFlag == 2) {
 			//-- perfObfus ~~~
-			bcPerf = (1800 / (pRetard.pStartVelocity) / (pRetard.bCoef));
+			bcPerf = 1800 / pRetard.pStartVelocity / pRetard.bCoef;
 			
 			// A gHitType of 0 (a miss) gives a zero result. Otherwise the result grows with the
 			// timer and with distance times bcPerf.
-			gSumCurrent = (((gHitType) * ((gTimer) * 2)) + ((gHitType) * ((1) * ((ShootingHud.bGuiDist) * bcPerf))));
+			gSumCurrent = gHitType * (gTimer * 2) + gHitType * (ShootingHud.bGuiDist * bcPerf);
 			// The shift has to go from the oldest slot to the newest, or the older values get
 			// overwritten before they are moved.
 			curScr10 = curScr09;
@@ -194,7 +193,7 @@ public class HuntChallenge : MonoBehaviour
 			
 			// This is the sum of the last ten results; the slots that are still empty count as
 			// zero.
-			gSumAccum = (curScr01 + curScr02 + curScr03 + curScr04 + curScr05 + curScr06 + curScr07 + curScr08 + curScr09 + curScr10);
+			gSumAccum = curScr01 + curScr02 + curScr03 + curScr04 + curScr05 + curScr06 + curScr07 + curScr08 + curScr09 + curScr10;
 								if (gSumAccum > gSumBest)
 								{
 									// The best score is written to PlayerPrefs only when the
@@ -221,8 +220,7 @@ public class HuntChallenge : MonoBehaviour
 
 			hasShotFlag = 0;
 			timeOutChallenge = 0;
-			ShootingHud.huntText = ("Hunt \nchallenge");
-			hasShotFlag = 0;
+			ShootingHud.huntText = "Hunt \nchallenge";
 			logics.mainState = 0;
 			challengeEndedFlag = 0;
 			logics.envRenderCheck = 1;

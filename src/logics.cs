@@ -99,7 +99,7 @@ public class logics : MonoBehaviour
 		if(mainState == 0 || mainState == 3) {
 			if(actionState == 3) {
 				gunObject.animation.Play("mount");
-				ShootingHud.mountText = ("UNMOUNT \nGUN");
+				ShootingHud.mountText = "UNMOUNT \nGUN";
 				actionState = 4;
 			}
 			else if (actionState == 5) {
@@ -125,7 +125,7 @@ public class logics : MonoBehaviour
 			}
 			
 			else if(actionState == 10) {
-				ShootingHud.mountText = ("MOUNT \nGUN");
+				ShootingHud.mountText = "MOUNT \nGUN";
 				gunObject.animation.Play("unMount");
 				FpsCamera.nearClipPlane = 0.01f;
 				switchCamFlag = 2;
